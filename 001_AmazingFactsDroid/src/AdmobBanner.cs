@@ -4,6 +4,7 @@ using AmazingFacts.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(AmazingFacts.AdmobBannerView), typeof(AmazingFacts.Droid.AdmobBanner))]
 namespace AmazingFacts.Droid
 {
     public class AdmobBanner : ViewRenderer<AdmobBannerView, AdView>

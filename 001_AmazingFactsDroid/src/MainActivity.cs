@@ -8,7 +8,7 @@ using CarouselView.FormsPlugin.Android;
 
 namespace AmazingFacts.Droid
 {
-    [Activity(Label = "Interesting Facts", Icon = "@mipmap/icon", Theme = "@style/MainTheme", MainLauncher = false, 
+    [Activity(Label = "Interesting Facts", Icon = "@mipmap/icon", Theme = "@style/MainTheme", MainLauncher = true, 
         ConfigurationChanges = ConfigChanges.Orientation, ScreenOrientation = ScreenOrientation.Portrait)]
     public class MainActivity : Xamarin.Forms.Platform.Android.FormsAppCompatActivity
     {

@@ -53,15 +53,12 @@ namespace AmazingFacts
             InitializeComponent();
             vm = new MainViewModel();
             btm.BindingContext = vm;
-            try
+            if (CrossConnectivity.Current.IsConnected)
             {
-                if (CrossConnectivity.Current.IsConnected)
-                {
 
-                    // The constructor's try/catch only covers scheduling this lambda; exceptions
-                    // thrown inside it (network, Firebase, image download) are not caught there,
-                    // so pbar1 can stay visible if any await fails.
-                    Device.BeginInvokeOnMainThread(async () =>
+                Device.BeginInvokeOnMainThread(async () =>
+                {
+                    try
                     {
                         pbar1.IsRunning = true;
                         pbar1.IsVisible = true;
@@ -122,27 +119,27 @@ namespace AmazingFacts
 
                         pbar1.IsRunning = false;
                         pbar1.IsVisible = false;
-                    });
-                }
-                else
-                {
-                    // Collapsing the carousel to zero height hides its empty frame when no data
-                    // will arrive.
-                    castList.HeightRequest = 0;
-                    DisplayAlert("Alert", "No internet connectivity", "Ok");
-                }
-            }
-            catch (Exception e)
-            {
-                castList.HeightRequest = 0;
-                Device.BeginInvokeOnMainThread(() =>
-                {
+                    }
+                    catch (Exception e)
+                    {
+                        castList.HeightRequest = 0;
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
 
 
-                    pbar1.IsRunning = false;
-                    pbar1.IsVisible = false;
+                            pbar1.IsRunning = false;
+                            pbar1.IsVisible = false;
 
+                        });
+                    }
                 });
+            }
+            else
+            {
+                // Collapsing the carousel to zero height hides its empty frame when no data
+                // will arrive.
+                castList.HeightRequest = 0;
+                DisplayAlert("Alert", "No internet connectivity", "Ok");
             }
 
 

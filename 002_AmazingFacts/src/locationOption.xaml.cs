@@ -32,6 +32,7 @@ namespace AmazingFacts
         public locationOption()
         {
             InitializeComponent();
+            BindableLayout.SetItemsSource(factsView, factsList);
             var rnd = new Random().Next(0, 15);
         }
         /// <summary>
@@ -51,6 +52,19 @@ namespace AmazingFacts
                 }).ToList();
 
             return t;
+        }
+
+        async void bindData(string value)
+        {
+            heading.Text = value;
+            factsList.Clear();
+            foreach (var fact in await GetLifeHacks())
+                factsList.Add(fact);
+        }
+
+        void OnCloseTapped(object sender, EventArgs e)
+        {
+            IsOpen = false;
         }
     }
 }
