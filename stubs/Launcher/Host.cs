@@ -3,7 +3,6 @@
 // has settled, and prints the screen as text, numbering what can be tapped.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;

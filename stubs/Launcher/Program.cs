@@ -14,5 +14,5 @@ for (var line = Console.ReadLine(); line != null && !host.Closed; line = Console
         host.Back();
     else
         continue;
-    Console.Write(host.Screen());
+    Console.Write(host.Closed ? "(app closed)\n" : host.Screen());
 }
