@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -144,25 +143,23 @@ namespace Xamarin.Forms.Platform.Android
 
     class PlatformServices : IPlatformServices
     {
-        static readonly HttpClient http = new HttpClient();
-
         public bool IsInvokeRequired => SynchronizationContext.Current != Looper.MainLooper;
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
         public string RuntimePlatform => Device.Android;
 
         public void BeginInvokeOnMainThread(Action action) => Looper.MainLooper.Post(action);
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
-        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => http.GetStreamAsync(uri);
         public void OpenUriAction(Uri uri) => Console.WriteLine($"open {uri}");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AppStorage();
 
         // Nothing is drawn: text has one size, views measure as empty, and there are no named colours.
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
         public Color GetNamedColor(string name) => Color.Default;
-        public IIsolatedStorageFile GetUserStoreForApplication() => new AppStorage();
 
-        // Not used by the app: animations, timers, image cache keys and quitting.
+        // Not used by the app: animations, timers, image downloads and cache keys, and quitting.
         public Ticker CreateTicker() => throw new NotSupportedException();
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
         public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
         public string GetHash(string input) => throw new NotSupportedException();
         public string GetMD5Hash(string input) => throw new NotSupportedException();
