@@ -58,8 +58,15 @@ namespace AmazingFacts
         {
             heading.Text = value;
             factsList.Clear();
-            foreach (var fact in await GetLifeHacks())
-                factsList.Add(fact);
+            try
+            {
+                foreach (var fact in await GetLifeHacks())
+                    factsList.Add(fact);
+            }
+            catch (Exception)
+            {
+                // A failed read leaves the sheet empty rather than ending the app.
+            }
         }
 
         void OnCloseTapped(object sender, EventArgs e)

@@ -141,6 +141,7 @@ namespace AmazingFacts.Tests
 
                 Assert.DoesNotContain("carousel", screen);
                 Assert.DoesNotContain("spinner", screen);
+                Assert.Contains("sheet\n  label science\n  [", Tap(screen, "image ft3.png"));
                 Assert.DoesNotContain("exception", output.ToString());
                 Tap(screen, "button Share");
                 Assert.Contains("start activity", output.ToString());
