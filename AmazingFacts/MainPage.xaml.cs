@@ -62,57 +62,57 @@ namespace AmazingFacts
                     {
                         pbar1.IsRunning = true;
                         pbar1.IsVisible = true;
-                        List<interestingFacts1> nee = new List<interestingFacts1>();
-                        var s = await GetLifeHacksVideos();
+                        List<interestingFacts1> carouselItems = new List<interestingFacts1>();
+                        var videos = await GetLifeHacksVideos();
 
                         // Thumbnails are downloaded one after another and kept as byte arrays, so
                         // the carousel appears only after every image has loaded; one failing URL
                         // stops the whole list.
-                        foreach (var i in s)
+                        foreach (var i in videos)
                         {
                             var httpClient = new HttpClient();
                             var bytes = await httpClient.GetByteArrayAsync(i.imageUrl);
-                            nee.Add(new interestingFacts1 { imageUrl = bytes, title = i.title, videoUrl = i.videoUrl });
+                            carouselItems.Add(new interestingFacts1 { imageUrl = bytes, title = i.title, videoUrl = i.videoUrl });
                         }
                         // The carousel binds the byte arrays through ArrayToImageConverter, so
                         // items must be interestingFacts1, not the URL-based interestingFacts.
-                        castList.ItemsSource = nee;
-                        var x = await GetServerMessage();
+                        castList.ItemsSource = carouselItems;
+                        var messages = await GetServerMessage();
                         // Only the first matching server message is shown even when several
                         // records pass the filter.
-                        if (x.Count() > 0)
+                        if (messages.Count() > 0)
                         {
                             pan1.IsVisible = true;
                             // The popup shows a video only when videoUrl is set and imageUrl is
                             // empty, and an image only for the reverse; with both or neither set,
                             // pan1 opens with just the text and no media.
-                            if (!string.IsNullOrEmpty(x[0].videoUrl) && string.IsNullOrEmpty(x[0].imageUrl))
+                            if (!string.IsNullOrEmpty(messages[0].videoUrl) && string.IsNullOrEmpty(messages[0].imageUrl))
                             {
                                 videoPlayer1.IsVisible = true;
                                 img1.IsVisible = false;
                                 var videoSource = new UriVideoSource();
-                                videoSource.Uri = x[0].videoUrl;
+                                videoSource.Uri = messages[0].videoUrl;
                                 videoPlayer1.Source = videoSource;
 
                             }
-                            if (string.IsNullOrEmpty(x[0].videoUrl) && !string.IsNullOrEmpty(x[0].imageUrl))
+                            if (string.IsNullOrEmpty(messages[0].videoUrl) && !string.IsNullOrEmpty(messages[0].imageUrl))
                             {
                                 videoPlayer1.IsVisible = false;
                                 img1.IsVisible = true;
                                 videoPlayer1.Stop();
-                                img1.Source = x[0].imageUrl;
+                                img1.Source = messages[0].imageUrl;
                             }
-                            msg.Text = x[0].message;
-                            name.Text = x[0].appName;
-                            appLink1 = x[0].downloadLink;
+                            msg.Text = messages[0].message;
+                            name.Text = messages[0].appName;
+                            appLink1 = messages[0].downloadLink;
 
                         }
                         // The rating popup waits until the promo data has loaded, so both panels
                         // can open together; pan2 sits in row 1 and pan1 spans both rows.
-                        var y = await GetRatingMessage();
-                        if (y.Count() > 0)
+                        var ratings = await GetRatingMessage();
+                        if (ratings.Count() > 0)
                         {
-                            txt9.Text = y[0].message;
+                            txt9.Text = ratings[0].message;
                             pan2.IsVisible = true;
                         }
 

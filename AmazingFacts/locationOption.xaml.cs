@@ -33,7 +33,6 @@ namespace AmazingFacts
         {
             InitializeComponent();
             BindableLayout.SetItemsSource(factsView, factsList);
-            var rnd = new Random().Next(0, 15);
         }
         /// <summary>
         /// Errors from the database read propagate to the caller.
@@ -43,15 +42,13 @@ namespace AmazingFacts
             // Reads the whole "Persons" node once, without a live subscription, and copies each
             // child into a new facts object holding only index, fullText and halfText. An empty
             // node gives an empty list.
-            var t = (await new FirebaseClient("https://facts-database.example/").Child($"Persons").OnceAsync<facts>())
+            return (await new FirebaseClient("https://facts-database.example/").Child("Persons").OnceAsync<facts>())
                 .Select(item => new facts
                 {
                     index = item.Object.index,
                     fullText = item.Object.fullText,
                     halfText = item.Object.halfText
                 }).ToList();
-
-            return t;
         }
 
         async void bindData(string value)
