@@ -29,7 +29,7 @@ namespace AmazingFacts
                 btm.Init(height, width);
         }
 
-        public async Task<List<interestingFacts>> GetLifeHacksVideos()
+        public async Task<List<interestingFacts>> GetFactVideos()
         {
             // OnceAsync reads the whole node in one request; an empty node gives an empty list,
             // not an error.
@@ -63,7 +63,7 @@ namespace AmazingFacts
                         pbar1.IsRunning = true;
                         pbar1.IsVisible = true;
                         List<interestingFacts1> carouselItems = new List<interestingFacts1>();
-                        var videos = await GetLifeHacksVideos();
+                        var videos = await GetFactVideos();
 
                         // Thumbnails are downloaded one after another and kept as byte arrays, so
                         // the carousel appears only after every image has loaded; one failing URL

@@ -37,7 +37,7 @@ namespace AmazingFacts
         /// <summary>
         /// Errors from the database read propagate to the caller.
         /// </summary>
-        public async Task<List<facts>> GetLifeHacks()
+        public async Task<List<facts>> GetFacts()
         {
             // Reads the whole "Persons" node once, without a live subscription, and copies each
             // child into a new facts object holding only index, fullText and halfText. An empty
@@ -57,7 +57,7 @@ namespace AmazingFacts
             factsList.Clear();
             try
             {
-                foreach (var fact in await GetLifeHacks())
+                foreach (var fact in await GetFacts())
                     factsList.Add(fact);
             }
             catch (Exception)
